@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class loseTrigger : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    /// <summary>
+    /// Touching a Platform-tagged object from this trigger counts as hitting a wall and ends the
+    /// run.
+    /// </summary>
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.tag == "Platform")
+        {
+            GameObject temp = GameObject.Find("Char");
+            charMovement tempChar = temp.GetComponent<charMovement>();
+            
+            tempChar.isLose = true;
+            Debug.Log(other.transform.root.name);
+            // The root object's name is kept so callers can tell which wall caused the loss.
+            tempChar.lastWallName = other.transform.root.name;
+        }       
+    }
+}
