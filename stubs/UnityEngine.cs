@@ -2,6 +2,7 @@
 // game's scripts call, and the frame loop that the start drives. No physics simulation, no rendering.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 
@@ -11,10 +12,10 @@ public struct Vector3
 {
     public float x, y, z;
     public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-    public static Vector3 right => new Vector3(1, 0, 0);
-    public static Vector3 forward => new Vector3(0, 0, 1);
-    public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-    public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
+    public static Vector3 right => new(1, 0, 0);
+    public static Vector3 forward => new(0, 0, 1);
+    public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
+    public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
     public override string ToString() => $"({x:0.###}, {y:0.###}, {z:0.###})";
 }
 
@@ -43,7 +44,7 @@ public class GameObject
 
 public class Component
 {
-    public GameObject gameObject { get; internal set; }
+    public GameObject gameObject;
     public Transform transform => gameObject.transform;
     public Rigidbody rigidbody => GetComponent<Rigidbody>();
     public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
@@ -109,11 +110,22 @@ public static class Screen
     public static int height => 720;
 }
 
+// Kept in a small file in the working folder, so that they last from one launch to the next.
 public static class PlayerPrefs
 {
-    static readonly Dictionary<string, int> ints = new();
-    public static int GetInt(string key) => ints.TryGetValue(key, out var value) ? value : 0;
-    public static void SetInt(string key, int value) => ints[key] = value;
+    const string file = "PlayerPrefs.txt";
+
+    static Dictionary<string, int> Read() => !File.Exists(file) ? new()
+        : File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1]));
+
+    public static int GetInt(string key) => Read().TryGetValue(key, out var value) ? value : 0;
+
+    public static void SetInt(string key, int value)
+    {
+        var ints = Read();
+        ints[key] = value;
+        File.WriteAllLines(file, ints.Select(p => p.Key + "=" + p.Value));
+    }
 }
 
 public static class Application
@@ -136,36 +148,32 @@ public static class Engine
         Application.loadedLevel = level;
         Application.build(level);
     }
-    // One frame: Start once on each new script, then FixedUpdate, the physics step's contacts,
-    // Update and LateUpdate, each over all scripts. Input lasts the frame; a level load ends it.
+
+    // Start once on each new script, then FixedUpdate, the physics step's contacts, Update and
+    // LateUpdate, each over all scripts. Input lasts the frame; a level load ends it.
     public static void Frame(Action contacts = null)
     {
-        foreach (var script in Scripts().Where(s => !s.started))
+        foreach (var script in Scripts(GameObject.scene).Where(s => !s.started))
         {
             script.started = true;
             Send(script, "Start");
         }
-        Broadcast("FixedUpdate");
+        Send(GameObject.scene, "FixedUpdate");
         contacts?.Invoke();
-        Broadcast("Update");
-        Broadcast("LateUpdate");
+        Send(GameObject.scene, "Update");
+        Send(GameObject.scene, "LateUpdate");
         Input.mouseDown = Input.touchBegan = false;
         if (Application.next is int level)
             Load(level);
     }
-    // A trigger message, such as OnTriggerEnter, to the object's scripts with the other collider.
-    public static void Trigger(GameObject target, string message, Collider other)
-    {
-        foreach (var script in target.components.OfType<MonoBehaviour>().ToList())
-            Send(script, message, other);
-    }
-    static void Broadcast(string message)
-    {
-        foreach (var script in Scripts())
-            Send(script, message);
-    }
-    static List<MonoBehaviour> Scripts() =>
-        GameObject.scene.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+
+    // Sends the message, such as OnTriggerEnter with the other collider, to the objects' scripts.
+    public static void Send(IEnumerable<GameObject> objects, string message, params object[] args) =>
+        Scripts(objects).ForEach(script => Send(script, message, args));
+
+    static List<MonoBehaviour> Scripts(IEnumerable<GameObject> objects) =>
+        objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+
     // Found by name, private or not, as SendMessage finds them.
     static void Send(MonoBehaviour script, string message, params object[] args) =>
         script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)

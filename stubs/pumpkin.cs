@@ -24,10 +24,21 @@ namespace pumpkin.events
 
 namespace pumpkin.display
 {
-    public class DisplayObjectContainer
+    public class Stage : MovieClip
+    {
+        public Stage() : base("stage") { }
+    }
+
+    public class MovieClip
     {
         public string name;
+        public float x, y;
+        public bool visible = true, mouseEnabled = true;
         readonly List<MovieClip> children = new();
+        readonly List<(string type, Action<CEvent> listener)> listeners = new();
+
+        // A symbol path such as "Art/Policy.swf:All" names the clip by its part behind the colon.
+        public MovieClip(string symbol) { name = symbol.Split(':').Last(); }
         public void addChild(MovieClip child) => children.Add(child);
 
         public MovieClip getChildByName(string name)
@@ -37,18 +48,7 @@ namespace pumpkin.display
                 addChild(child = new MovieClip(name));
             return child;
         }
-    }
 
-    public class Stage : DisplayObjectContainer { }
-
-    public class MovieClip : DisplayObjectContainer
-    {
-        public float x, y;
-        public bool visible = true, mouseEnabled = true;
-        readonly List<(string type, Action<CEvent> listener)> listeners = new();
-
-        // A symbol path such as "Art/Policy.swf:All" names the clip by its part behind the colon.
-        public MovieClip(string symbol) { name = symbol.Split(':').Last(); }
         public void addEventListener(string type, Action<CEvent> listener) => listeners.Add((type, listener));
 
         // Sends the event to the listeners of its type.

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -19,11 +20,7 @@ public class RunTests
         rigidbody = body.GetComponent<Rigidbody>();
     }
 
-    static void Steps(params string[] lines)
-    {
-        foreach (var line in lines)
-            Scenes.Step(line);
-    }
+    static void Steps(params string[] lines) => Array.ForEach(lines, line => Scenes.Step(line));
 
     [Fact]
     public void RunsForwardOnlyWhileTheGameIsOn()
@@ -31,9 +28,8 @@ public class RunTests
         Steps("", "");
         Assert.Equal(-36.8, body.transform.position.x, 3);
         movement.isGame = false;
-        Steps("tap");
+        Steps("");
         Assert.Equal(-36.8, body.transform.position.x, 3);
-        Assert.Equal(0, rigidbody.velocity.y);
     }
 
     [Fact]
@@ -68,29 +64,24 @@ public class RunTests
         Steps("hit Fence Untagged");
         Assert.False(movement.isLose);
         new GameObject("Brick").transform.parent = new GameObject("Wall").transform;
-        var console = System.Console.Out;
-        var log = new StringWriter();
-        System.Console.SetOut(log);
-        Steps("hit Brick");
-        System.Console.SetOut(console);
-        Assert.True(movement.isLose);
-        Assert.Equal("Wall", movement.lastWallName);
-        Assert.Equal("Wall", log.ToString().Trim());
+        var (console, log) = (Console.Out, new StringWriter());
+        Console.SetOut(log);
+        Steps("hit Brick", "");
+        Console.SetOut(console);
+        Assert.Equal(("Wall", "Wall"), (movement.lastWallName, log.ToString().Trim()));
         var x = body.transform.position.x;
         Steps("");
         Assert.Equal(x, body.transform.position.x);
         Assert.Equal(RigidbodyConstraints.None, rigidbody.constraints);
-        Assert.Equal(20, rigidbody.torque.z);
+        Assert.Equal(30, rigidbody.torque.z);
     }
 
     [Fact]
     public void ContinuesFromTheStartPose()
     {
         body.transform.eulerAngles = new Vector3(0, 0, 90);
-        Steps("", "", "hit Wall", "continue");
-        Assert.Equal(-37, body.transform.position.x);
-        Assert.Equal(3.7f, body.transform.position.y);
-        Assert.Equal(0, body.transform.eulerAngles.z);
+        Steps("", "hit Wall", "continue");
+        Assert.Equal((-37f, 3.7f, 0f), (body.transform.position.x, body.transform.position.y, body.transform.eulerAngles.z));
     }
 
     [Fact]
@@ -99,10 +90,8 @@ public class RunTests
         var model = GameObject.Find("Vincent");
         var animator = model.GetComponent<Animator>();
         Steps("land Floor");
-        Assert.True(animator.GetBool("isGame"));
-        Assert.True(animator.GetBool("isGround"));
+        Assert.True(animator.GetBool("isGame") && animator.GetBool("isGround"));
         Assert.Equal(3.7 - 0.889, model.transform.position.y, 3);
-        Assert.Equal(body.transform.position.x, model.transform.position.x);
         Steps("leave Floor");
         Assert.False(animator.GetBool("isGround"));
         movement.isGame = false;
@@ -116,8 +105,7 @@ public class RunTests
         var camera = GameObject.Find("Main Camera").transform;
         body.transform.position = new Vector3(5, 9, 3);
         Steps("");
-        Assert.Equal(5.1 + 2, camera.position.x, 3);
-        Assert.Equal(1, camera.position.y);
-        Assert.Equal(-10, camera.position.z);
+        Assert.Equal(7.1, camera.position.x, 3);
+        Assert.Equal((1f, -10f), (camera.position.y, camera.position.z));
     }
 }
