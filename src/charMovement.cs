@@ -94,9 +94,8 @@ public class charMovement : MonoBehaviour {
                 }
             }
 
-            // Mouse and touch are both checked; a device reporting both can trigger two jumps in
-            // one frame.
-            if (Input.touchCount == 0)
+            // A touch also reported as a mouse press has jumped above already.
+            if (Input.touchCount == 0 || Input.GetMouseButtonDown(0))
                 return;
 
             if (Input.GetTouch(0).phase == TouchPhase.Began)

@@ -5,6 +5,7 @@ using UnityEngine;
 /// </summary>
 public class footCollide : MonoBehaviour {
     public bool isGround = false;
+    int platforms = 0;
 
 	// Use this for initialization
 	void Start () {
@@ -20,6 +21,7 @@ public class footCollide : MonoBehaviour {
     {
         if (other.gameObject.tag == "Platform")
         {
+            platforms++;
             isGround = true;
         }
     }
@@ -28,8 +30,8 @@ public class footCollide : MonoBehaviour {
     {
         if (other.gameObject.tag == "Platform")
         {
-            // Leaving any single platform clears the flag, even while another is still overlapped.
-            isGround = false;
+            // The flag clears only once no platform is still overlapped.
+            isGround = --platforms > 0;
         }
     }
 }

@@ -73,8 +73,9 @@ public class Rigidbody : Component
     public RigidbodyConstraints constraints;
     // All the torque added so far; nothing turns the body.
     public Vector3 torque;
-    // The one mode the game uses, VelocityChange, changes the velocity at once.
-    public void AddForce(float x, float y, float z, ForceMode mode) => velocity = velocity + new Vector3(x, y, z);
+    // The one mode the game uses, VelocityChange, takes effect at the next physics step.
+    internal Vector3 impulse;
+    public void AddForce(float x, float y, float z, ForceMode mode) => impulse = impulse + new Vector3(x, y, z);
     public void AddTorque(Vector3 torque) => this.torque = this.torque + torque;
 }
 
@@ -159,6 +160,8 @@ public static class Engine
             Send(script, "Start");
         }
         Send(GameObject.scene, "FixedUpdate");
+        foreach (var body in GameObject.scene.SelectMany(o => o.components.OfType<Rigidbody>()))
+            (body.velocity, body.impulse) = (body.velocity + body.impulse, new Vector3());
         contacts?.Invoke();
         Send(GameObject.scene, "Update");
         Send(GameObject.scene, "LateUpdate");

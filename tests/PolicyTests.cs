@@ -51,6 +51,7 @@ public class PolicyTests
         Assert.Null(GameObject.Find("Policy"));
         Scenes.Step("land Floor");
         Scenes.Step("tap");
+        Scenes.Step("");
         Assert.Equal(10, GameObject.Find("Char").GetComponent<Rigidbody>().velocity.y);
     }
 

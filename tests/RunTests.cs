@@ -35,14 +35,16 @@ public class RunTests
     [Fact]
     public void JumpsOnceFromTheGroundAndOnceMoreInTheAir()
     {
-        Steps("land Floor", "tap");
+        Steps("land Floor");
+        Input.mouseDown = true;
+        Steps("touch", "");
         Assert.Equal(10, rigidbody.velocity.y);
-        Steps("leave Floor", "touch");
+        Steps("leave Floor", "touch", "");
         Assert.Equal(20, rigidbody.velocity.y);
         rigidbody.velocity = new Vector3(0, 5, 0);
-        Steps("tap");
+        Steps("tap", "");
         Assert.Equal(5, rigidbody.velocity.y);
-        Steps("land Floor", "", "leave Floor", "tap");
+        Steps("land Floor", "", "leave Floor", "tap", "");
         Assert.Equal(20, rigidbody.velocity.y);
     }
 
@@ -52,9 +54,9 @@ public class RunTests
         var foot = GameObject.Find("footCollider").GetComponent<footCollide>();
         Steps("land Rock Untagged");
         Assert.False(foot.isGround);
-        Steps("land Floor", "leave Rock Untagged");
+        Steps("land Floor", "leave Rock Untagged", "land Step", "leave Floor");
         Assert.True(foot.isGround);
-        Steps("leave Floor");
+        Steps("leave Step");
         Assert.False(foot.isGround);
     }
 
