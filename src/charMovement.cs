@@ -15,19 +15,18 @@ public class charMovement : MonoBehaviour {
 
     public bool isGame = false;
 
-    footCollide fotsc;
+    footCollide footColli;
     /// <summary>
-    /// Counts jumps since the last grounded frame; with maxJumpTime 2 the second tap in the air is
+    /// Counts jumps since the last grounded frame; with maxJumpCount 2 the second tap in the air is
     /// still allowed.
     /// </summary>
-    int jumpTime = 0;
-    int maxJumpTime = 2;
+    int jumpCount = 0;
+    int maxJumpCount = 2;
 
     public string lastWallName = string.Empty;
 
 	void Start () {
-        GameObject footTemp = GameObject.Find("footCollider");
-        fotsc = footTemp.GetComponent<footCollide>();
+        footColli = GameObject.Find("footCollider").GetComponent<footCollide>();
 	}
 
     public void ContinuePlay()
@@ -51,34 +50,34 @@ public class charMovement : MonoBehaviour {
         }
         else
         {
-            if (fotsc.isGround == true)
+            if (footColli.isGround == true)
             {
                 // The jump flag is consumed one frame after the tap, so the jump is counted even
                 // if the foot sensor still reports ground on that frame.
                 if (isJump == true)
                 {
-                    jumpTime++;
+                    jumpCount++;
                     isJump = false;
                 }
                 else
                 {
                     // Landing without a pending jump resets the count.
                     isJump = false;
-                    jumpTime = 0;
+                    jumpCount = 0;
                 }
             }
             else
             {
                 if (isJump == true)
                 {
-                    jumpTime++;
+                    jumpCount++;
                     isJump = false;
                 }
             }
 
             if(Input.GetMouseButtonDown(0))
             {
-                if (fotsc.isGround == true)
+                if (footColli.isGround == true)
                 {
                     // Vertical velocity is zeroed first so each jump reaches the same height
                     // whether falling or rising.
@@ -86,7 +85,7 @@ public class charMovement : MonoBehaviour {
                     rigidbody.AddForce(0, jumpSpeed, 0, ForceMode.VelocityChange);
                     isJump = true;
                 }
-                else if (jumpTime < maxJumpTime)
+                else if (jumpCount < maxJumpCount)
                 {
                     rigidbody.velocity = new Vector3(rigidbody.velocity.x, 0, 0);
                     rigidbody.AddForce(0, doubleJumpSp, 0, ForceMode.VelocityChange);
@@ -100,13 +99,13 @@ public class charMovement : MonoBehaviour {
 
             if (Input.GetTouch(0).phase == TouchPhase.Began)
             {
-                if(fotsc.isGround == true)
+                if(footColli.isGround == true)
                 {
                     rigidbody.velocity = new Vector3(rigidbody.velocity.x, 0 , 0);
                     rigidbody.AddForce(0, jumpSpeed, 0, ForceMode.VelocityChange);
                     isJump = true;
                 }
-                else if(jumpTime < maxJumpTime)
+                else if(jumpCount < maxJumpCount)
                 {
                     rigidbody.velocity = new Vector3(rigidbody.velocity.x, 0, 0);
                     rigidbody.AddForce(0, doubleJumpSp, 0, ForceMode.VelocityChange);
