@@ -20,13 +20,12 @@ public class loseTrigger : MonoBehaviour {
     {
         if (other.gameObject.tag == "Platform")
         {
-            GameObject temp = GameObject.Find("Char");
-            charMovement tempChar = temp.GetComponent<charMovement>();
+            charMovement charMov = GameObject.Find("Char").GetComponent<charMovement>();
             
-            tempChar.isLose = true;
+            charMov.isLose = true;
             Debug.Log(other.transform.root.name);
             // The root object's name is kept so callers can tell which wall caused the loss.
-            tempChar.lastWallName = other.transform.root.name;
+            charMov.lastWallName = other.transform.root.name;
         }       
     }
 }
